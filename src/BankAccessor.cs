@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Xml.Serialization;
+using CommLayer;
+using CommLayerInterface;
+using NetworkLayout;
+
+internal class BankAccessor : StartupTimeScriptBase
+{
+	public BankAccessor(ICommunicationManager commManager)
+		: base(commManager)
+	{
+	}
+
+	public override List<UInt16> UsedMemoryBanks()
+	{
+		List<UInt16> usedMemoryBanks = new List<UInt16>();
+		usedMemoryBanks.Add((UInt16)0xB001);
+		return usedMemoryBanks;
+	}
+
+	protected override void ReadFromDevice(NetworkNode node)
+	{
+		ReadMemoryBank((UInt16)USED_MEMBANK, (Byte)MemBankType.Startfadeuptime_BANK_OFFSET, (Byte)MemBankType.Startfadeuptime_PARAM_LENGTH, new Action<CommunicationMessage>(HandleMessage), node);
+	}
+
+	protected override void WriteValueToDevice(int value, NetworkNode node)
+	{
+		// Convert.ToUInt16 throws OverflowException for values outside 0..65535, so out-of-range
+		// input never reaches the device.
+		byte[] valueByte = BitConverter.GetBytes(Convert.ToUInt16(value));
+
+		byte[] dataToWrite = null;
+		// BitConverter follows host byte order, so reversing on a little-endian host gives
+		// big-endian bytes. For example, 300 (0x012C) is sent as 01 2C.
+		Array.Reverse(valueByte);
+		dataToWrite = new byte[(Byte)MemBankType.Startfadeuptime_PARAM_LENGTH];
+		dataToWrite[0] = valueByte[0];
+		dataToWrite[1] = valueByte[1];
+		WriteCommandEntry((UInt16)USED_MEMBANK, (Byte)MemBankType.Startfadeuptime_PARAM_OFFSET, dataToWrite, node, true);
+	}
+	protected override void HandleBankResponse(CommunicationMessage message)
+	{
+		byte[] data = message.Data;
+		// This reverses message.Data in place. It assumes the reply holds exactly the two
+		// parameter bytes, most significant byte first.
+		Array.Reverse(data);
+		UInt16 startFadeUptime = BitConverter.ToUInt16(data, 0);
+		AddValueRow(startFadeUptime);
+	}
+}
