@@ -9,6 +9,8 @@ using NetworkLayout;
 
 internal class BankAccessor : StartupTimeScriptBase
 {
+	protected const UInt16 USED_MEMBANK = 0xB001;
+
 	public BankAccessor(ICommunicationManager commManager)
 		: base(commManager)
 	{
@@ -21,7 +23,7 @@ internal class BankAccessor : StartupTimeScriptBase
 		return usedMemoryBanks;
 	}
 
-	protected override void ReadFromDevice(NetworkNode node)
+	protected override void ReadValueFromDevice(NetworkNode node)
 	{
 		ReadMemoryBank((UInt16)USED_MEMBANK, (Byte)MemBankType.Startfadeuptime_BANK_OFFSET, (Byte)MemBankType.Startfadeuptime_PARAM_LENGTH, new Action<CommunicationMessage>(HandleMessage), node);
 	}
@@ -41,7 +43,7 @@ internal class BankAccessor : StartupTimeScriptBase
 		dataToWrite[1] = valueByte[1];
 		WriteCommandEntry((UInt16)USED_MEMBANK, (Byte)MemBankType.Startfadeuptime_PARAM_OFFSET, dataToWrite, node, true);
 	}
-	protected override void HandleBankResponse(CommunicationMessage message)
+	protected override void HandleMessage(CommunicationMessage message)
 	{
 		byte[] data = message.Data;
 		// This reverses message.Data in place. It assumes the reply holds exactly the two
