@@ -13,7 +13,7 @@ namespace FeatureGenerics
     {
         public const string ViewModel_MilliSeconds = "ms";
         public const string DataHandler_Error_FeatureDataIsInvalid = "The data of feature {0} is invalid.";
-        public const string Script_FeatureValueNotWithinRange = "The value of {0} is not within its range ({1}).";
+        public const string Script_FeatureValueNotWithinRange = "The value of {0} in {1} is not within its range.";
         public const string Validator_ViewModelIsNull = "The view model is null.";
         public const string Validator_ViewModelTypeIncorrect = "The view model of feature {0} is of the wrong type.";
     }
