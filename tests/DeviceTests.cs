@@ -12,10 +12,15 @@ public class DeviceTests
     private const UInt16 FadeTimeBank = 0xB001;
     private const int FadeTimeOffset = (int)MemBankType.Startfadeuptime_PARAM_OFFSET;
 
+    public static readonly TheoryData<string> ScriptIds = new TheoryData<string>
+    {
+        ScriptType.ASTScriptName_8v1,
+        ScriptType.ASTScriptName_8v2,
+        ScriptType.ASTScriptName_10v1,
+    };
+
     [Theory]
-    [InlineData(ScriptType.ASTScriptName_8v1)]
-    [InlineData(ScriptType.ASTScriptName_8v2)]
-    [InlineData(ScriptType.ASTScriptName_10v1)]
+    [MemberData(nameof(ScriptIds))]
     public void GetScriptGivesAScriptOnTheFadeTimeBank(string scriptId)
     {
         Assert.Contains(FadeTimeBank, new Plugin().GetScript(scriptId, new DeviceSimulator()).UsedMemoryBanks());
@@ -28,9 +33,7 @@ public class DeviceTests
     }
 
     [Theory]
-    [InlineData(ScriptType.ASTScriptName_8v1)]
-    [InlineData(ScriptType.ASTScriptName_8v2)]
-    [InlineData(ScriptType.ASTScriptName_10v1)]
+    [MemberData(nameof(ScriptIds))]
     public void WriteConfigurationPutsTheValueMostSignificantByteFirstAndLocksTheBank(string scriptId)
     {
         Host host = new Host(scriptId);
@@ -60,9 +63,7 @@ public class DeviceTests
     }
 
     [Theory]
-    [InlineData(ScriptType.ASTScriptName_8v1)]
-    [InlineData(ScriptType.ASTScriptName_8v2)]
-    [InlineData(ScriptType.ASTScriptName_10v1)]
+    [MemberData(nameof(ScriptIds))]
     public void ReadConfigurationPutsTheDeviceValueIntoTheTempModel(string scriptId)
     {
         Host host = new Host(scriptId);
