@@ -19,7 +19,7 @@ internal class BankAccessor : StartupTimeScriptBase
 	public override List<UInt16> UsedMemoryBanks()
 	{
 		List<UInt16> usedMemoryBanks = new List<UInt16>();
-		usedMemoryBanks.Add((UInt16)0xB001);
+		usedMemoryBanks.Add(USED_MEMBANK);
 		return usedMemoryBanks;
 	}
 
