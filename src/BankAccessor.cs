@@ -25,7 +25,7 @@ internal class BankAccessor : StartupTimeScriptBase
 
 	protected override void ReadValueFromDevice(NetworkNode node)
 	{
-		ReadMemoryBank((UInt16)USED_MEMBANK, (Byte)MemBankType.Startfadeuptime_BANK_OFFSET, (Byte)MemBankType.Startfadeuptime_PARAM_LENGTH, new Action<CommunicationMessage>(HandleMessage), node);
+		ReadMemoryBank(USED_MEMBANK, (Byte)MemBankType.Startfadeuptime_BANK_OFFSET, (Byte)MemBankType.Startfadeuptime_PARAM_LENGTH, HandleMessage, node);
 	}
 
 	protected override void WriteValueToDevice(int value, NetworkNode node)
@@ -41,7 +41,7 @@ internal class BankAccessor : StartupTimeScriptBase
 		dataToWrite = new byte[(Byte)MemBankType.Startfadeuptime_PARAM_LENGTH];
 		dataToWrite[0] = valueByte[0];
 		dataToWrite[1] = valueByte[1];
-		WriteCommandEntry((UInt16)USED_MEMBANK, (Byte)MemBankType.Startfadeuptime_PARAM_OFFSET, dataToWrite, node, true);
+		WriteCommandEntry(USED_MEMBANK, (Byte)MemBankType.Startfadeuptime_PARAM_OFFSET, dataToWrite, node, true);
 	}
 	protected override void HandleMessage(CommunicationMessage message)
 	{
