@@ -34,11 +34,10 @@ internal class BankAccessor : StartupTimeScriptBase
 		// input never reaches the device.
 		byte[] valueByte = BitConverter.GetBytes(Convert.ToUInt16(value));
 
-		byte[] dataToWrite = null;
 		// BitConverter follows host byte order, so reversing on a little-endian host gives
 		// big-endian bytes. For example, 300 (0x012C) is sent as 01 2C.
 		Array.Reverse(valueByte);
-		dataToWrite = new byte[(Byte)MemBankType.Startfadeuptime_PARAM_LENGTH];
+		byte[] dataToWrite = new byte[(Byte)MemBankType.Startfadeuptime_PARAM_LENGTH];
 		dataToWrite[0] = valueByte[0];
 		dataToWrite[1] = valueByte[1];
 		WriteCommandEntry(USED_MEMBANK, (Byte)MemBankType.Startfadeuptime_PARAM_OFFSET, dataToWrite, node, true);
